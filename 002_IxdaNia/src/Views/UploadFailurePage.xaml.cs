@@ -1,0 +1,18 @@
+using IxdaNia.Models;
+using IxdaNia.Services;
+using IxdaNia.ViewModels;
+using Plugin.StoreReview;
+
+namespace IxdaNia.Views;
+
+public partial class UploadFailurePage : ContentPage
+{
+	public UploadFailurePage(UploadFailureViewModel failedUploadViewModel)
+	{
+        // Set before InitializeComponent so compiled bindings resolve against the view model
+        // immediately.
+        BindingContext = failedUploadViewModel;
+        
+		InitializeComponent();
+	}
+}
