@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using Xamarin.Forms;
 
 namespace IxdaNia.Converters
 {

@@ -317,7 +317,7 @@ namespace IxdaNia.Services
             {
                 string accessToken = await loginService.GetAccessToken();
 
-                HistoryResponse historyResponse = await httpService.GetAsync<HistoryResponse>(AppConstants.UserUploadHistoryUrl, accessToken);
+                HistoryResponse historyResponse = await httpService.GetAsync<HistoryResponse>(Constants.AppConstants.UserUploadHistoryUrl, accessToken);
                 // Category descriptions are resolved per record through GetDocCategoryDesc, which
                 // throws on an unknown code and lands in the general catch below.
                 historyInfo = Mappers.MapToHistoryList(historyResponse.Data, GetDocCategoryDesc);                

@@ -103,20 +103,5 @@ namespace  IxdaNia.Utils
             }
         }
         // End 3-25-2020 Added Method to check for lastest version
-
-        //Added 5-7-2020 convert date to EST
-        public string ConvertDateEST(string _date)
-        {
-            // Looks up the zone by its IANA id, so this depends on the platform providing IANA
-            // zone names.
-            TimeZoneInfo easternZone = TimeZoneInfo.FindSystemTimeZoneById("America/New_York");
-            // The Unix value is read as milliseconds since 1970 UTC; Convert.ToInt64 throws on
-            // null-free non-numeric text. DateTimeOffset.DateTime yields Kind Unspecified, which
-            // ConvertTimeFromUtc treats as UTC. Example: "0" gives 1969-12-31 07:00:00 PM.
-            DateTime estTime = TimeZoneInfo.ConvertTimeFromUtc(DateTimeOffset.FromUnixTimeMilliseconds(Convert.ToInt64(_date)).DateTime, easternZone);
-            // The " EST" suffix is fixed text, so daylight-saving times also carry it; hh is
-            // 12-hour and needs tt to be unambiguous.
-            return (estTime.ToString("yyyy-MM-dd hh:mm:ss tt\" EST\""));
-        }
     }
 }

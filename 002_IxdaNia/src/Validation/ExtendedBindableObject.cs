@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using System.Linq.Expressions;
-using Xamarin.Forms;
 
 namespace IxdaNia.Validation
 {

@@ -3,7 +3,6 @@ namespace IxdaNia.ViewModels;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using IxdaNia.Models;
-using IxdaNia.Resources.Strings;
 using IxdaNia.Resources.Resx;
 using IxdaNia.Services;
 using Plugin.StoreReview;

@@ -3,9 +3,7 @@ namespace IxdaNia.ViewModels;
 using CommunityToolkit.Mvvm.Input;
 using IxdaNia.Models;
 using IxdaNia.Resources.Resx;
-using IxdaNia.Resources.Strings;
 using IxdaNia.Services;
-using IxdaNia.Services.Constants;
 using IxdaNia.Validation;
 
 public partial class DataEntryCaseViewModel : ValidatableUserInfoViewModel

@@ -2,7 +2,6 @@ namespace IxdaNia.ViewModels;
 
 using CommunityToolkit.Mvvm.Input;
 using IxdaNia.Models;
-using IxdaNia.Resources.Strings;
 using IxdaNia.Services;
 using IxdaNia.Validation;
 

@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using IxdaNia.Services;
 using IxdaNia.Resources.Resx;
-using IxdaNia.Utils;
 
 namespace IxdaNia.ViewModels
 {

@@ -255,54 +255,5 @@ namespace IxdaNia.Views
                 Application.Current.MainPage = new FailedUploadPage(images, userInfo);
             }
         }
-
-        DateTime DateTimeNowMilliSecondsInEST()
-        {
-            DateTime date = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
-            TimeZoneInfo localizedTimeZone = TimeZoneInfo.Local;
-
-            // On this branch the time is returned unchanged; otherwise it is converted.
-            // FindSystemTimeZoneById throws if the platform has no zone with the id "EST".
-            if (localizedTimeZone.Id == "EST")
-            {
-                return DateTime.Now;
-            }
-            else
-            {
-                TimeZoneInfo targettimeZone = TimeZoneInfo.FindSystemTimeZoneById("EST");
-                date = TimeZoneInfo.ConvertTime(date, localizedTimeZone, targettimeZone);
-                return date;
-            }
-        }
-
-        /// <summary>
-        /// Milliseconds since 1970-01-01 UTC; for example, one second after the epoch gives 1000.
-        /// </summary>
-        long DateTimeInEpoch()
-        {
-            var sinceEpoch = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
-            return sinceEpoch;
-        }
-
-        /// <summary>
-        /// Format gives 20 digits: yyyyMMddHHmmss plus six fractional digits, for example
-        /// 20240101120000123456.
-        /// </summary>
-        string DateTimeNowMicroSecondsInEST()
-        {
-            DateTime date = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
-            TimeZoneInfo localizedTimeZone = TimeZoneInfo.Local;
-            if (localizedTimeZone.Id == "EST")
-            {
-                return DateTime.Now.ToString("yyyyMMddHHmmssffffff");
-            }
-            else
-            {
-                TimeZoneInfo targettimeZone = TimeZoneInfo.FindSystemTimeZoneById("EST");
-                date = TimeZoneInfo.ConvertTime(date, localizedTimeZone, targettimeZone);
-
-                return date.ToString("yyyyMMddHHmmssffffff");
-            }
-        }
     }
 }

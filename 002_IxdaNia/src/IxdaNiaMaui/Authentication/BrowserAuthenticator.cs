@@ -10,7 +10,7 @@ namespace IxdaNiaMaui.Authentication;
 /// Bridges OidcClient's browser abstraction to the MAUI WebAuthenticator so sign-in runs in the
 /// system browser.
 /// </summary>
-public class BrowserAuthenticator : IBrowser
+public class BrowserAuthenticator : IdentityModel.OidcClient.Browser.IBrowser
 {
     public async Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default(CancellationToken))
     {

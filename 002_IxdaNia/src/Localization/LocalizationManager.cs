@@ -3,7 +3,8 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Resources;
 using System.Text;
-using Xamarin.Forms;
+using CommunityToolkit.Mvvm.Messaging;
+using IxdaNia.Resources.Resx;
 
 namespace IxdaNia.Localization
 {
@@ -11,8 +12,11 @@ namespace IxdaNia.Localization
     /// Exposes strings through an indexer for bindings. A CultureChangedMessage switches the
     /// culture for every later lookup.
     /// </summary>
-    public class LocalizedResources : INotifyPropertyChanged
+    public class LocalizationManager : INotifyPropertyChanged
     {
+        /// <summary>The one instance that the pages and TranslateExtension bind to.</summary>
+        public static LocalizationManager Manager { get; } = new LocalizationManager(typeof(AppResources));
+
         const string DEFAULT_LANGUAGE = "en";
         readonly ResourceManager ResourceManager;
         CultureInfo CurrentCultureInfo;
@@ -29,21 +33,19 @@ namespace IxdaNia.Localization
         /// <summary>
         /// A null language means "en".
         /// </summary>
-        public LocalizedResources(Type resource, string language = null)
+        public LocalizationManager(Type resource, string language = null)
             : this(resource, new CultureInfo(language ?? DEFAULT_LANGUAGE))
         { }
 
-        public LocalizedResources(Type resource, CultureInfo cultureInfo)
+        public LocalizationManager(Type resource, CultureInfo cultureInfo)
         {
 
             CurrentCultureInfo = cultureInfo;
 
             ResourceManager = new ResourceManager(resource);
 
-            // The message name is string.Empty, so senders must use that same empty name and send
-            // with an object sender.
-            MessagingCenter.Subscribe<object, CultureChangedMessage>
-                (this, string.Empty, OnCultureChanged);
+            // Every CultureChangedMessage sent through the default messenger switches the culture.
+            WeakReferenceMessenger.Default.Register<CultureChangedMessage>(this, OnCultureChanged);
 
         }
 
