@@ -191,7 +191,17 @@ public class Phone
         return text.ToString();
     }
 
-    public void PrintScreen() => Options.Output.Write(Screen());
+    public void PrintScreen()
+    {
+        try
+        {
+            Options.Output.Write(Screen());
+        }
+        catch (Exception e)
+        {
+            Show($"exception: {e.GetType().Name}: {e.Message}");
+        }
+    }
 
     void Add(StringBuilder text, Element element, object item, string description)
     {
@@ -219,7 +229,7 @@ public class Phone
                 Add(text, searchBar, null, $"search: {searchBar.Text}");
                 return;
             case Entry entry:
-                Add(text, entry, null, $"entry: {entry.Text}");
+                Add(text, entry, null, $"entry{(string.IsNullOrEmpty(entry.Placeholder) ? "" : $" ({entry.Placeholder})")}: {entry.Text}");
                 return;
             case CheckBox checkBox:
                 Add(text, checkBox, null, $"checkbox: [{(checkBox.IsChecked ? "x" : " ")}]");
@@ -237,8 +247,8 @@ public class Phone
                 {
                     var template = listView.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, listView) : listView.ItemTemplate;
                     var cell = template?.CreateContent() as Cell ?? new TextCell { Text = item?.ToString() };
-                    cell.Parent = listView;
                     cell.BindingContext = item;
+                    cell.Parent = listView;
                     WalkRow(listView, item, cell is ViewCell viewCell ? viewCell.View : cell is TextCell textCell ? new Label { Text = textCell.Text } : null, text);
                 }
                 return;
@@ -246,8 +256,8 @@ public class Phone
                 foreach (var item in itemsView.ItemsSource ?? Array.Empty<object>())
                 {
                     var view = itemsView.ItemTemplate?.CreateContent() as View ?? new Label { Text = item?.ToString() };
-                    view.Parent = itemsView;
                     view.BindingContext = item;
+                    view.Parent = itemsView;
                     WalkRow(itemsView, item, view, text);
                 }
                 return;
