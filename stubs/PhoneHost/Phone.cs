@@ -48,6 +48,9 @@ public class Phone
 
     public bool Online { get => connectivity.Online; set => connectivity.Online = value; }
 
+    /// <summary>The app's own services, as MauiProgram registered them.</summary>
+    public IServiceProvider Services { get; private set; }
+
     /// <summary>Starts the program as MainApplication.CreateMauiApp does, then lets it settle.</summary>
     public void Start()
     {
@@ -58,6 +61,7 @@ public class Phone
         Run(() =>
         {
             var mauiApp = IxdaNia.MauiProgram.CreateMauiApp();
+            Services = mauiApp.Services;
             var context = new MauiContext(new PhoneServices(mauiApp.Services, this));
             var app = mauiApp.Services.GetRequiredService<IApplication>();
             window = (Window)app.CreateWindow(null);
@@ -210,7 +214,7 @@ public class Phone
     }
 
     static string LabelText(Label label)
-        => label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+        => (label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text)?.ReplaceLineEndings(" ");
 
     void Walk(Element element, StringBuilder text, List<string> row)
     {

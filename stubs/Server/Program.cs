@@ -1,12 +1,16 @@
 // Server stand-in for IxdaNia on 127.0.0.1: a plain stand-in for the sign-in service (OpenID
 // discovery, authorize, token, userinfo; one test user, signed in at once) and a replacement of the
 // document service (district list, upload, upload history). Settings: appsettings.json or the
-// command line, e.g. --urls http://127.0.0.1:5080 --AccessTokenLifetimeSeconds=30 --RefuseUploads=true.
+// command line, e.g. --urls http://127.0.0.1:5080 --AccessTokenLifetimeSeconds=30 --RefuseUploads=true
+// --DenySignIn=true;
+// they are read on each request, so a change of the configuration takes effect at once.
 using System.Collections.Concurrent;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+
+namespace Server;
 
 public class Program
 {
@@ -64,6 +68,8 @@ class SignIn(IConfiguration settings)
     public IResult Authorize(HttpRequest request)
     {
         var query = request.Query;
+        if (settings.GetValue("DenySignIn", false))
+            return Results.Redirect($"{query["redirect_uri"]}?error=access_denied&state={Uri.EscapeDataString(query["state"].ToString())}");
         var code = NewId();
         codes[code] = query["nonce"];
         return Results.Redirect($"{query["redirect_uri"]}?code={code}&state={Uri.EscapeDataString(query["state"].ToString())}");
