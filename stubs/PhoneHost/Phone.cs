@@ -86,7 +86,16 @@ public class Phone
                 Show($"exception: {e.GetType().Name}: {e.Message}");
             }
         }, null);
-        loop.RunUntilIdle(() => task, e => Show($"exception: {e.GetType().Name}: {e.Message}"), Options.Patience);
+        loop.RunUntilIdle(() => task?.IsCompleted == false || CommandsRunning(), e => Show($"exception: {e.GetType().Name}: {e.Message}"), Options.Patience);
+    }
+
+    /// <summary>Whether a command of the current page's view model is still at work.</summary>
+    bool CommandsRunning()
+    {
+        var viewModel = window?.Page is Shell ? CurrentPage?.BindingContext : null;
+        return viewModel?.GetType().GetProperties()
+            .Where(p => typeof(IAsyncRelayCommand).IsAssignableFrom(p.PropertyType))
+            .Any(p => (p.GetValue(viewModel) as IAsyncRelayCommand)?.IsRunning == true) == true;
     }
 
     /// <summary>One console command: tap N, type N text, pick N text, offline, online.</summary>
@@ -136,8 +145,7 @@ public class Phone
                 radioButton.IsChecked = true;
                 break;
             case ListView listView:
-                if (listView.SelectionMode != ListViewSelectionMode.None)
-                    listView.SelectedItem = item;
+                listView.NotifyRowTapped(listView.ItemsSource.Cast<object>().ToList().IndexOf(item), null);
                 break;
             case SelectableItemsView itemsView:
                 itemsView.SelectedItem = item;
@@ -333,16 +341,16 @@ class PhoneLoop : SynchronizationContext
     public override void OperationCompleted() => Interlocked.Decrement(ref operations);
 
     /// <summary>
-    /// Pumps until the work's task has ended, no async void method is still running and nothing new
-    /// comes for a moment, or until patience runs out.
+    /// Pumps until the work is done, no async void method is still running and nothing new comes for
+    /// a moment, or until patience runs out.
     /// </summary>
-    public void RunUntilIdle(Func<Task> task, Action<Exception> onError, TimeSpan patience)
+    public void RunUntilIdle(Func<bool> working, Action<Exception> onError, TimeSpan patience)
     {
         Thread = Thread.CurrentThread;
         var deadline = DateTime.UtcNow + patience;
         while (DateTime.UtcNow < deadline)
         {
-            var busy = task()?.IsCompleted == false || Volatile.Read(ref operations) > 0;
+            var busy = working() || Volatile.Read(ref operations) > 0;
             if (queue.TryTake(out var work, busy ? 20 : 100))
             {
                 try

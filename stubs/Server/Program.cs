@@ -2,7 +2,7 @@
 // discovery, authorize, token, userinfo; one test user, signed in at once) and a replacement of the
 // document service (district list, upload, upload history). Settings: appsettings.json or the
 // command line, e.g. --urls http://127.0.0.1:5080 --AccessTokenLifetimeSeconds=30 --RefuseUploads=true
-// --DenySignIn=true;
+// --DenySignIn=true --DistrictsFile=other.json;
 // they are read on each request, so a change of the configuration takes effect at once.
 using System.Collections.Concurrent;
 using System.Security.Cryptography;
@@ -48,7 +48,7 @@ public class Program
         app.MapGet(oidc + "/userinfo", (HttpRequest request) =>
             signIn.UserOf(request.Headers.Authorization.ToString().Replace("Bearer ", "")) is { } user ? Results.Json(user) : Results.Unauthorized());
 
-        app.MapGet("/api/v1/data/alldistrict", () => Results.Text(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "districts.json")), "application/json"));
+        app.MapGet("/api/v1/data/alldistrict", () => Results.Text(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, settings.GetValue("DistrictsFile", "districts.json"))), "application/json"));
         app.MapPost("/api/v1/uploadDocument", documents.Upload).DisableAntiforgery();
         app.MapGet("/api/v1/userUploadHistory", documents.History);
         return app;

@@ -53,13 +53,14 @@ public class TestPhone
     public readonly StringWriter Output = new();
     public string Screen { get; private set; }
 
-    public TestPhone(string folder = null, bool offline = false, string build = "1")
+    public TestPhone(string folder = null, bool offline = false, string version = "1.0", string build = "1")
     {
         _ = TestServer.App;
         Phone = new Phone(new PhoneOptions
         {
             Folder = folder ?? Directory.CreateTempSubdirectory("ixdania-phone").FullName,
             Offline = offline,
+            Version = version,
             Build = build,
             Input = Answers,
             Output = Output,
@@ -95,10 +96,16 @@ public class TestPhone
         return this;
     }
 
+    public TestPhone Refresh()
+    {
+        Screen = Phone.Screen();
+        return this;
+    }
+
     /// <summary>The number of the first element whose line is "kind: text…".</summary>
     public int Find(string kind, string text)
     {
-        var match = Regex.Match(Screen, $@"^\[(\d+)\] {kind}: {Regex.Escape(text)}", RegexOptions.Multiline);
+        var match = Regex.Match(Screen, $@"^\[(\d+)\] {kind}: (\([ *]\) )?{Regex.Escape(text)}", RegexOptions.Multiline);
         Assert.True(match.Success, $"no {kind} '{text}' on\n{Screen}");
         return int.Parse(match.Groups[1].Value);
     }
@@ -118,4 +125,48 @@ public class TestPhone
 
     /// <summary>What the phone showed since the last screen: alerts, sheets, addresses.</summary>
     public string Shown => Output.ToString();
+}
+
+public static class TestPhoneExtensions
+{
+    public static readonly string Files = MakeFiles();
+
+    /// <summary>Two small PNGs, a PDF, an empty file and a text file.</summary>
+    static string MakeFiles()
+    {
+        var folder = Directory.CreateTempSubdirectory("ixdania-files").FullName;
+        byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==");
+        File.WriteAllBytes(Path.Combine(folder, "page1.png"), png);
+        File.WriteAllBytes(Path.Combine(folder, "page2.png"), png);
+        File.WriteAllText(Path.Combine(folder, "doc.pdf"), "%PDF-1.4\n%%EOF\n");
+        File.WriteAllBytes(Path.Combine(folder, "empty.png"), []);
+        File.WriteAllText(Path.Combine(folder, "notes.txt"), "notes");
+        return folder;
+    }
+
+    public static string PathOf(string name) => Path.Combine(Files, name);
+
+    /// <summary>Opens a route the way the app's own navigation does.</summary>
+    public static TestPhone Go(this TestPhone phone, string route)
+    {
+        phone.Phone.Run(() => phone.Service<Services.INavigationService>().NavigateAsync(route));
+        return phone.Refresh();
+    }
+
+    /// <summary>Signs in through the login page and the sign-in stand-in: the home page follows.</summary>
+    public static TestPhone SignIn(this TestPhone phone) => phone.Go("login").Tap("Sign in");
+
+    /// <summary>A signed-in user at the upload page for Chemung, category Income.</summary>
+    public static TestPhone AtUpload(this TestPhone phone)
+    {
+        phone.SignIn().Tap("Capture documents").Type("search", "Chem").Tap("Chemung", "row").Tap("Continue");
+        return phone.Pick("Document category", "Income").Tap("Continue");
+    }
+
+    /// <summary>Adds a file through the add-document sheet.</summary>
+    public static TestPhone Add(this TestPhone phone, string option, string file, params string[] answers)
+    {
+        var button = phone.Screen.Contains("] button: Add document") ? "Add document" : "Add another";
+        return phone.Answer([option, PathOf(file), .. answers]).Tap(button);
+    }
 }

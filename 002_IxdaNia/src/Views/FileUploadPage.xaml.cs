@@ -24,6 +24,8 @@ public partial class FileUploadPage : ContentPage
 		this.SetBinding(VisualElement.FlowDirectionProperty, "FlowDirectionManager.FlowDirection");
         // Each row of the file list is the cell that UserFileCellTemplate builds.
         UserFileList.ItemTemplate = new DataTemplate(new UserFileCellTemplate(this).LoadDataTemplate);
+        // Tapping a file offers its actions (preview, remove).
+        UserFileList.ItemTapped += (_, e) => viewModel.DisplayFileActionsCommand.Execute(e.Item);
     }
 
     #endregion
