@@ -67,6 +67,10 @@ public class Phone
             window = (Window)app.CreateWindow(null);
             window.Handler = new PhoneHandler(context);
             window.Page.Handler = new PhoneHandler(context);
+            // The shell is on the screen now that it has a handler: an alert it was asked for
+            // before, during its load, comes up, as it does once Android has attached the window.
+            typeof(Page).GetMethod("FlushPendingActions", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(window.Page, [window, EventArgs.Empty]);
             return Task.CompletedTask;
         });
     }

@@ -96,6 +96,14 @@ public class TestPhone
         return this;
     }
 
+    /// <summary>Awaits the app's own async work on the phone's UI thread.</summary>
+    public T Await<T>(Func<Task<T>> work)
+    {
+        Task<T> task = null;
+        Phone.Run(() => task = work());
+        return task.Result;
+    }
+
     public TestPhone Refresh()
     {
         Screen = Phone.Screen();
