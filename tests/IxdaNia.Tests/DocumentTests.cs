@@ -83,7 +83,7 @@ public class DocumentTests
         Assert.Equal(2, Rows(phone));
 
         phone.Service<IFileService>().UpdateUserFiles(Enumerable.Range(0, 19).Select(i => new UserFile { FileName = $"f{i}", FileSizeInBytes = 1, Type = FileType.Image }).ToList());
-        phone.Go("upload").Add("Photo Library", "page1.png");
+        phone.Go("category").Go("upload").Add("Photo Library", "page1.png");
         Assert.Contains("label: You have reached the limit of 20 files.", phone.Screen);
         Assert.DoesNotContain("button: Add another", phone.Screen);
     }
@@ -114,7 +114,7 @@ public class DocumentTests
         Assert.Contains("sheet: Choose an action | Preview, Remove, Cancel", phone.Shown);
         Assert.Equal("PreviewPhotoModal", phone.Page);
 
-        phone.Tap("Back").Answer("Remove", "Remove").Tap("Remove");
+        phone.Tap("Back").Answer("Remove").Tap("Remove");
         phone.Add("File Storage", "doc.pdf").Answer("Cancel").Tap("doc.pdf", "row");
         Assert.Contains("sheet: Choose an action | Remove, Cancel", phone.Shown);
         Assert.DoesNotContain("button: Preview", phone.Screen);
