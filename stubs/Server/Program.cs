@@ -59,7 +59,7 @@ public class Program
 class SignIn(IConfiguration settings)
 {
     readonly ConcurrentDictionary<string, string> codes = new();
-    readonly ConcurrentDictionary<string, DateTimeOffset> accessTokens = new();
+    readonly ConcurrentDictionary<string, (DateTimeOffset Expiry, Dictionary<string, string> User)> accessTokens = new();
     readonly ConcurrentDictionary<string, bool> refreshTokens = new();
 
     IConfigurationSection User => settings.GetSection("TestUser");
@@ -93,7 +93,7 @@ class SignIn(IConfiguration settings)
         if (nonce != null)
             claims["nonce"] = nonce;
         var accessToken = Jwt(new JsonObject { ["sub"] = User["Sub"], ["jti"] = NewId(), ["exp"] = now.AddSeconds(lifetime).ToUnixTimeSeconds() });
-        accessTokens[accessToken] = now.AddSeconds(lifetime);
+        accessTokens[accessToken] = (now.AddSeconds(lifetime), UserClaims().ToDictionary(c => c.Key, c => c.Value.ToString()));
         var refreshToken = NewId();
         refreshTokens[refreshToken] = true;
         return Results.Json(new
@@ -106,10 +106,10 @@ class SignIn(IConfiguration settings)
         });
     }
 
-    /// <summary>The user's claims for a token that this stand-in issued and that has not expired.</summary>
+    /// <summary>The claims of the user a token was issued to, while this stand-in's token has not expired.</summary>
     public Dictionary<string, string> UserOf(string accessToken)
-        => accessToken != null && accessTokens.TryGetValue(accessToken, out var expiry) && expiry > DateTimeOffset.UtcNow
-            ? UserClaims().ToDictionary(c => c.Key, c => c.Value.ToString())
+        => accessToken != null && accessTokens.TryGetValue(accessToken, out var issued) && issued.Expiry > DateTimeOffset.UtcNow
+            ? issued.User
             : null;
 
     JsonObject UserClaims() => new()
