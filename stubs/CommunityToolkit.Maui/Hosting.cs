@@ -29,9 +29,9 @@ namespace CommunityToolkit.Maui.Core
 {
     public class SnackbarOptions
     {
-        public Color BackgroundColor { get; set; }
-        public Color TextColor { get; set; }
-        public Color ActionButtonTextColor { get; set; }
+        public Color? BackgroundColor { get; set; }
+        public Color? TextColor { get; set; }
+        public Color? ActionButtonTextColor { get; set; }
         public Microsoft.Maui.Font Font { get; set; }
         public Microsoft.Maui.Font ActionButtonFont { get; set; }
     }

@@ -35,6 +35,15 @@ public class DocumentTests
         Assert.Equal(2, Rows(phone));
         Assert.Matches(@"\] row: \d{20} \| 0 MB", phone.Screen);
         Assert.Contains(Directory.GetFiles(Path.Combine(phone.Folder, "appdata")), f => f.EndsWith("page1.png"));
+
+        var viewModel = (ViewModels.FileUploadViewModel)phone.Phone.CurrentPage.BindingContext;
+        Assert.DoesNotContain("label: • Add up to 20 files.", phone.Screen);
+        phone.Tap("Instructions", "link");
+        Assert.Contains("label: • Add up to 20 files.", phone.Screen);
+        Assert.Equal("\uf078", viewModel.ExpanderImageSource);
+        phone.Tap("Instructions", "link");
+        Assert.DoesNotContain("label: • Add up to 20 files.", phone.Screen);
+        Assert.Equal("\uf054", viewModel.ExpanderImageSource);
     }
 
     [Fact]

@@ -8,7 +8,7 @@ public partial class TermsPage : ContentPage
 {
 	public TermsPage(TermsViewModel termsViewModel)
 	{
-		// Set before InitializeComponent so XAML bindings resolve against this view model.
+		// Set before the layout is built, so its bindings resolve against this view model.
 		BindingContext = termsViewModel;
 		// The layout built in code is the page.
 		BuildLayout();
