@@ -13,9 +13,22 @@ public class LanguageTests
         Assert.Equal("ValuePage", phone.Page);
         Assert.True(phone.Rtl);
 
-        var again = new TestPhone(phone.Folder).Start();
-        again.Find("radio", "(*) Arabic");
-        Assert.True(again.Rtl);
+        // A new start is a new process, as on the phone (run with this test's frameworks and files).
+        var bin = AppContext.BaseDirectory;
+        var again = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet",
+            ["exec", "--runtimeconfig", Path.Combine(bin, "IxdaNia.Tests.runtimeconfig.json"), "--depsfile", Path.Combine(bin, "IxdaNia.Tests.deps.json"),
+             Path.Combine(bin, "PhoneHost.dll"), "--folder", phone.Folder])
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true
+        });
+        again.StandardInput.Write("OK\ntap 14\nquit\n");
+        again.StandardInput.Close();
+        var screens = again.StandardOutput.ReadToEnd();
+        again.WaitForExit();
+        Assert.Contains("== LanguagePage //App/language rtl\n", screens);
+        Assert.Contains("radio: (*) Arabic", screens);
+        Assert.Contains("== ValuePage //App/value rtl\n", screens);
     }
 
     [Theory]

@@ -13,10 +13,12 @@ public partial class FlowDirectionManager : ObservableObject
     public static FlowDirectionManager Manager { get; } = new();
 
     [ObservableProperty]
-    FlowDirection flowDirection = FlowDirection.LeftToRight;
+    FlowDirection flowDirection;
 
+    /// <summary>Starts from the language already chosen, which may come before the first page.</summary>
     FlowDirectionManager()
     {
+        UpdateFlowDirection();
         WeakReferenceMessenger.Default.Register<CultureChangedMessage>(this, (_, _) => UpdateFlowDirection());
     }
 

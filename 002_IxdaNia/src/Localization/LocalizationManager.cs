@@ -14,8 +14,11 @@ namespace IxdaNia.Localization
     /// </summary>
     public class LocalizationManager : INotifyPropertyChanged
     {
-        /// <summary>The one instance that the pages and TranslateExtension bind to.</summary>
-        public static LocalizationManager Manager { get; } = new LocalizationManager(typeof(AppResources));
+        /// <summary>
+        /// The one instance that the pages and TranslateExtension bind to, made in the language
+        /// already chosen.
+        /// </summary>
+        public static LocalizationManager Manager { get; } = new LocalizationManager(typeof(AppResources), CultureInfo.CurrentUICulture);
 
         const string DEFAULT_LANGUAGE = "en";
         readonly ResourceManager ResourceManager;
