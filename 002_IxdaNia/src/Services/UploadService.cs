@@ -9,7 +9,7 @@ namespace IxdaNia.Services;
 /// service, as the old version's upload page did.
 /// </summary>
 public class UploadService(IHttpService httpService, IFileService fileService, IDeviceService deviceService,
-    ILanguageService languageService, IAppCenterTrackingService appCenterService) : IUploadService
+    IAppCenterTrackingService appCenterService) : IUploadService
 {
     SubmissionInfo submissionInfo = new();
     ConfirmationInfo confirmationInfo;
@@ -29,7 +29,9 @@ public class UploadService(IHttpService httpService, IFileService fileService, I
         appCenterService.TrackEvent("Upload triggered.");
         var files = fileService.GetUserFiles();
         MultipartFormDataContent multipartcontent = new MultipartFormDataContent();
-        var userInfo = Mappers.MapToUserInfo(submissionInfo, languageService.GetCurrentCultureInfo().TwoLetterISOLanguageName.ToUpper());
+        // The entered details carry the same language code as the device info.
+        var deviceInfo = deviceService.GetDeviceInfo();
+        var userInfo = Mappers.MapToUserInfo(submissionInfo, deviceInfo.AppInfo.LanguageSelected);
         multipartcontent.Add(new StringContent(JsonSerializer.Serialize(userInfo)), "userEnteredInfo");
         List<ImageInfo> imageInfos = new List<ImageInfo>();
         int orderIdx = 0;
@@ -52,7 +54,7 @@ public class UploadService(IHttpService httpService, IFileService fileService, I
         documentInfo.totalDocSizeInBytes = totalSize;
         documentInfo.imageInfos = imageInfos;
         multipartcontent.Add(new StringContent(JsonSerializer.Serialize(documentInfo)), "documentInfo");
-        multipartcontent.Add(new StringContent(JsonSerializer.Serialize(deviceService.GetDeviceInfo())), "deviceInfo");
+        multipartcontent.Add(new StringContent(JsonSerializer.Serialize(deviceInfo)), "deviceInfo");
         foreach (UserFile file in files)
         {
             multipartcontent.Add(new ByteArrayContent(file.FileAsBytes), "files", file.FileName);
