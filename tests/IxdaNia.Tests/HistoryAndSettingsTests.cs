@@ -80,6 +80,7 @@ public class HistoryAndSettingsTests
     {
         var phone = new TestPhone().Start().SignIn().Go("settings").Tap("Terms");
         Assert.Equal("TermsPage", phone.Page);
+        Assert.Contains("label: Terms\nlabel: Please read these terms before you use the app.\nlabel: Terms paragraph 1.\n", phone.Screen);
         Assert.DoesNotContain("checkbox", phone.Screen);
         Assert.DoesNotContain("button: Continue", phone.Screen);
         Assert.Equal("SettingsPage", phone.Tap("Back").Page);

@@ -68,7 +68,11 @@ public class LanguageTests
     [Fact]
     public void TermsNeedTheBoxTicked()
     {
-        var phone = new TestPhone().Start().Go("terms").Answer("OK").Tap("Continue");
+        var phone = new TestPhone().Start().Go("terms");
+        // The title and the terms text stand above the box.
+        Assert.Matches(@"^== TermsPage //App/terms\nlabel: Terms\nlabel: Please read .*\nlabel: Terms paragraph 1\.\n(label: .*\n)+\[1\] checkbox", phone.Screen);
+
+        phone.Answer("OK").Tap("Continue");
         Assert.Contains("alert:  | Tick the box to agree to the terms. | OK", phone.Shown);
         Assert.Equal("TermsPage", phone.Page);
         Assert.DoesNotContain("button: Back", phone.Screen);

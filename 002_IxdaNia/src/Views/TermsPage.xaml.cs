@@ -52,11 +52,46 @@ public partial class TermsPage : ContentPage
         // Shares the checkbox row's visibility source, so both show and hide together.
         acceptanceFooter.SetBinding(IsVisibleProperty, nameof(TermsViewModel.IsCheckboxVisible));
 
-        Content = new VerticalStackLayout
+        var titleLabel = new Label();
+        titleLabel.SetBinding(Label.TextProperty, Translate("TermsPageTitleLabel"));
+        titleLabel.SetDynamicResource(StyleProperty, "Headline");
+
+        // The terms text, shown on both routes; section titles stand out from their text.
+        var termsText = new VerticalStackLayout();
+        foreach (var key in TermsTextKeys)
+        {
+            var label = new Label();
+            label.SetBinding(Label.TextProperty, Translate(key));
+            if (key.Contains("Title"))
+                label.SetDynamicResource(StyleProperty, "SemiBoldLabel");
+            termsText.Add(label);
+        }
+
+        // The title stays on top, the text scrolls, and the box and buttons stay below it.
+        var layout = new Grid
+        {
+            RowDefinitions = { new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Star), new RowDefinition(GridLength.Auto) }
+        };
+        layout.Add(titleLabel, 0, 0);
+        layout.Add(new ScrollView { Content = termsText }, 0, 1);
+        layout.Add(new VerticalStackLayout
         {
             Children = { checkboxRow, buttonRow, acceptanceFooter }
-        };
+        }, 0, 2);
+        Content = layout;
     }
+
+    // The keys of the terms text, in the order of the old version's settings terms page.
+    private static readonly string[] TermsTextKeys =
+    [
+        "TermsPagePleaseRead", "TermsPageParagraph1", "TermsPageParagraph2",
+        .. Sections("TermsPageParagraph", 3, 8), "TermsPageParagraphItalic", .. Sections("TermsPageParagraph", 9, 15),
+        .. Sections("TermsPageBoldParagraph", 1, 3), .. Sections("TermsPageParagraph", 16, 21)
+    ];
+
+    // A title key and a text key for each numbered section from first to last.
+    private static IEnumerable<string> Sections(string prefix, int first, int last)
+        => Enumerable.Range(first, last - first + 1).SelectMany(number => new[] { $"{prefix}Title{number}", $"{prefix}Text{number}" });
 
     private static BindingBase Translate(string name)
         => ((IMarkupExtension<BindingBase>)new TranslateExtension { Name = name }).ProvideValue(null);
