@@ -147,9 +147,16 @@ public class DocumentTests
     [Fact]
     public void TheCameraGivesAJpegNamedByTheTime()
     {
-        var phone = new TestPhone().Start().Answer(TestPhoneExtensions.PathOf("page1.png"));
-        var photo = phone.Await(phone.Service<IFileService>().CapturePhoto);
+        var phone = new TestPhone().Start().AtUpload().Answer("Take Photo", "Allow", TestPhoneExtensions.PathOf("page1.png")).Tap("Add document");
+        Assert.Contains("alert: Camera | The app needs the camera to take photos of documents. | Allow, Not now", phone.Shown);
+        var photo = Assert.Single(((ViewModels.FileUploadViewModel)phone.Phone.CurrentPage.BindingContext).UserFiles);
         Assert.Equal(("image/jpeg", FileType.Image), (photo.MimeType, photo.Type));
         Assert.Matches(@"^\d{20}$", photo.FileName);
+        Assert.Contains($"] row: {photo.FileName} | 0 MB", phone.Screen);
+
+        // The camera, once it has been allowed, asks no more.
+        phone.Add("Take Photo", "page2.png");
+        Assert.EndsWith("Take Photo, File Storage, Cancel\nfile?\n", phone.Shown);
+        Assert.Equal(2, Rows(phone));
     }
 }
