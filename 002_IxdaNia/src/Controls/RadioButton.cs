@@ -79,9 +79,12 @@ namespace IxdaNia.Controls
             imgEmptyOption.VerticalOptions = LayoutOptions.StartAndExpand;
             imgEmpty = imgEmptyOption;
 
+            // The filled image starts hidden, so an unchecked button shows the empty circle and
+            // IsChecked reads false until it is set.
             var imgCheckedOption = new Image()
             {
                 Source = "radiobuttonchecked.png",
+                IsVisible = false,
             };
             imgCheckedOption.Margin = new Thickness(0, 0, 2, 15);
             imgCheckedOption.VerticalOptions = LayoutOptions.StartAndExpand;

@@ -75,7 +75,7 @@ namespace IxdaNia.LocalDb
                     UploadUrl = "https://services.example/api/v1/uploadDocument",
                     DistrictCodeUrl = "https://services.example/api/v1/data/alldistrict",
                     DocCategoryUrl = "https://services.example/api/v1/data/docCategory",
-                    DiagnosticsUploadUrl = "https://services-dev.example/api/v1/uploadDiagnostics",
+                    DiagnosticsUploadUrl = "https://services.example/api/v1/uploadDiagnostics",
                     CreateAccountUrl = "https://account.example/SelfRegV3/selfreg.xhtml?app=docsubmitapp&idlang=",
                     TermsOfServiceUrl = "https://account.example/id/tos.xhtml?idlang=",
 
@@ -84,7 +84,7 @@ namespace IxdaNia.LocalDb
                     UserUploadHistoryUrl = "https://services.example:443/api/v1/userUploadHistory"
                 };
 
-                database.InsertAsync(_item);
+                database.InsertAsync(_item).Wait();
             }
 
             // DV and QA use the same sign-in endpoints and client values. They differ only in the
@@ -115,7 +115,7 @@ namespace IxdaNia.LocalDb
 
                 };
 
-                database.InsertAsync(item);
+                database.InsertAsync(item).Wait();
             }
 
             if (App.Env == "QA")
@@ -144,7 +144,7 @@ namespace IxdaNia.LocalDb
 
                 };
 
-                database.InsertAsync(item);
+                database.InsertAsync(item).Wait();
             }
         }
 
@@ -205,6 +205,12 @@ namespace IxdaNia.LocalDb
         {
             OAuthTokenInfo _item = new OAuthTokenInfo();
 
+            // On a fresh install or after DeleteToken the table does not exist: no token.
+            if (!TableExists(nameof(OAuthTokenInfo), conn))
+            {
+                return null;
+            }
+
             _item = database.Table<OAuthTokenInfo>().FirstOrDefaultAsync().Result;
 
             return _item;
@@ -230,14 +236,14 @@ namespace IxdaNia.LocalDb
         {
             // Double quotes in the name are doubled so the name stays one quoted identifier. A
             // null name becomes an empty identifier.
-            database.ExecuteAsync("Delete from \"" + (tablename ?? string.Empty).Replace("\"", "\"\"") + "\"");
+            database.ExecuteAsync("Delete from \"" + (tablename ?? string.Empty).Replace("\"", "\"\"") + "\"").Wait();
         }
 
         /// <summary>
         /// Deletes every row, then writes one row with the installed app version and the given
         /// terms flag.
         /// </summary>
-        public async void UpdUserPreferenceTable(bool termsAgreed)
+        public async Task UpdUserPreferenceTable(bool termsAgreed)
         {
             DeleteAllRecords("UserPreference");
 
@@ -252,7 +258,7 @@ namespace IxdaNia.LocalDb
             await SaveItemAsync(_item);
         }
 
-        async void InitDistrictInfoTable()
+        void InitDistrictInfoTable()
         {
             // These are the seed rows used until a server sync succeeds. Codes are strings, so
             // leading zeros such as "03" are kept.
@@ -266,7 +272,7 @@ namespace IxdaNia.LocalDb
 
             foreach(var row in district_list)
             {
-                await SaveDistrictInfo(row);
+                SaveDistrictInfo(row).Wait();
             }
         }
 
@@ -276,29 +282,29 @@ namespace IxdaNia.LocalDb
         /// </summary>
         public async Task SyncDistrictInfoTable()
         {
-            AppConstants appConst = new AppConstants();
-            appConst = GetAppConstants();
-
-            string apiUrl = appConst.DistrictCodeUrl;
-
             try
             {
-                HttpClient webClient = new HttpClient();
-                var response = await webClient.GetAsync(apiUrl);
+                AppConstants appConst = new AppConstants();
+                appConst = GetAppConstants();
+
+                string apiUrl = appConst.DistrictCodeUrl;
+
+                using HttpClient webClient = new HttpClient();
+                using var response = await webClient.GetAsync(apiUrl);
                 string result = string.Empty; ;
 
                 if (response.IsSuccessStatusCode)
                 {
                     result = await response.Content.ReadAsStringAsync();
 
-                    //Clear District Table
-                    DeleteAllRecords("DistrictInfo");
-
                     // Expects a JSON object whose "data" array becomes a table with code, name,
                     // abbreviation and active columns. A missing or differently typed field
                     // throws, and the catches below report it.
                     var json = Newtonsoft.Json.JsonConvert.DeserializeObject<DataSet>(result);
                     var district_data = json.Tables["data"];
+
+                    //Clear District Table
+                    DeleteAllRecords("DistrictInfo");
 
                     foreach (DataRow row in district_data.Rows)
                     {

@@ -1,6 +1,5 @@
 using System;
-using MvvmHelpers;
-using Xamarin.Forms;
+using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace IxdaNia.Models
 {

@@ -189,12 +189,20 @@ namespace IxdaNia.ViewModels
         /// </summary>
         private bool IsValid()
         {
-            bool isValidFirstName = FirstName.Validate();
-            bool isValidLastName = LastName.Validate();
-            bool isValidPhone = Phone.Validate();
-            bool isValidCin = Cin.Validate();
-            bool isValidSsn = Ssn.Validate();
-            bool isValidDob = Dob.Validate();
+            // Validate sets each field's HasError and returns nothing.
+            FirstName.Validate();
+            LastName.Validate();
+            Phone.Validate();
+            Cin.Validate();
+            Ssn.Validate();
+            Dob.Validate();
+
+            bool isValidFirstName = !FirstName.HasError;
+            bool isValidLastName = !LastName.HasError;
+            bool isValidPhone = !Phone.HasError;
+            bool isValidCin = !Cin.HasError;
+            bool isValidSsn = !Ssn.HasError;
+            bool isValidDob = !Dob.HasError;
 
             // CaseNumber has no rule added here, so it does not affect this result.
             bool retValue = isValidFirstName && isValidLastName && isValidPhone && isValidCin && isValidSsn && isValidDob;

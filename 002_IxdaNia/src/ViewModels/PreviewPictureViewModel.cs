@@ -149,12 +149,13 @@ namespace IxdaNia.ViewModels
                         }
 
                         byte[] imageAsBytes = null;
+                        // The media file is disposed only after its stream has been copied
+                        // into memory, since the bytes are read from that stream.
+                        using (mediaFile)
                         using (var memoryStream = new MemoryStream())
                         {
-                            mediaFile.GetStream().CopyTo(memoryStream);
-                            // The media file is disposed only after its stream has been copied
-                            // into memory, since the bytes are read from that stream.
-                            mediaFile.Dispose();
+                            using (var stream = mediaFile.GetStream())
+                                stream.CopyTo(memoryStream);
                             imageAsBytes = memoryStream.ToArray();
                         }
 

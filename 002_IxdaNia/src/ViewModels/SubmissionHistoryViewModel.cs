@@ -95,10 +95,9 @@ namespace IxdaNia.ViewModels
 			GetUserUploadHistory(token);
 		}
 
-		public void GetUserUploadHistory(string token)
+		public async Task GetUserUploadHistory(string token)
 		{
-			var client = new HttpClient();
-			HttpResponseMessage responseMessage = null;
+			using var client = new HttpClient();
 			string endPoint = string.Empty;
 			string responseContent = string.Empty;
 
@@ -110,9 +109,9 @@ namespace IxdaNia.ViewModels
 				client.DefaultRequestHeaders.Add("access_token", token);
 				client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
-				// The call blocks on Result, so the constructor does not return until the request
-				// has finished or failed.
-				responseMessage = client.GetAsync(endPoint).Result;
+				// Awaited, so the constructor returns at once and the list fills once the request
+				// has finished.
+				using var responseMessage = await client.GetAsync(endPoint);
 				if (!responseMessage.IsSuccessStatusCode)
 				{
 					var eventStatus = "GetUserUploadHistory Failed. HTTP Response Code: " + responseMessage.StatusCode;
@@ -125,7 +124,7 @@ namespace IxdaNia.ViewModels
 					TrackEvent(eventStatus);
 				}
 
-				responseContent = responseMessage.Content.ReadAsStringAsync().Result;
+				responseContent = await responseMessage.Content.ReadAsStringAsync();
 				DataSet dataSet = JsonConvert.DeserializeObject<DataSet>(responseContent);
 				// The response is expected to hold a table named userHistory; a missing table
 				// leads into the generic catch, which sets NoHistory.

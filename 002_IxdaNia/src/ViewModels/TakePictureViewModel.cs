@@ -54,7 +54,9 @@ namespace IxdaNia.ViewModels
 			_uinfo = userinfo;
 			_navigation = navigation;
 			Images = images;
-			_imgID = System.Guid.NewGuid();
+			// The last page is the most recently captured one, so the preview shows it until a
+			// new photo is taken.
+			_imgID = images.LastOrDefault()?.ImageId ?? System.Guid.NewGuid();
 		}
 
 
@@ -200,14 +202,15 @@ namespace IxdaNia.ViewModels
 				GalleryImage galleryImage = new GalleryImage();
 				byte[] imageAsBytes = null;
 
+				using (mediaFile)
 				using (var memoryStream = new MemoryStream())
 				{
 					// The tracked id is moved to the new image before it is added, so the preview
 					// and a later delete or retake act on this photo.
 					_imgID = galleryImage.ImageId;
 
-					mediaFile.GetStream().CopyTo(memoryStream);
-					mediaFile.Dispose();
+					using (var stream = mediaFile.GetStream())
+						stream.CopyTo(memoryStream);
 					imageAsBytes = memoryStream.ToArray();
 				}
 
@@ -247,6 +250,10 @@ namespace IxdaNia.ViewModels
 						await Application.Current.MainPage.DisplayAlert(AppResources.AndroidCameraPermissionTitle,
 								AppResources.AndroidCameraPermissionText, "OK");
 					}
+				}
+				else
+				{
+					await Application.Current.MainPage.DisplayAlert("", AppResources.GenericErrorMessage, "OK");
 				}
 			}
 		}

@@ -33,7 +33,7 @@ namespace IxdaNia.ViewModels
         /// </summary>
         public async void TokenCheck(OAuthTokenInfo tokenInfo)
         {
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             var token = tokenInfo.Token;
 
             Util util = new Util();
@@ -64,9 +64,10 @@ namespace IxdaNia.ViewModels
                         new KeyValuePair<string, string>("client_secret", IxdaNia.Authentication.OAuthAuthentication.appConstants.ClientSecret),
                     });
 
-                    // Wait blocks until the server replies; a failure here goes to the catches
-                    // below, which still go to the landing page.
-                    client.PostAsync(OAuthAuthentication.appConstants.RevokeTokenUrl, content).Wait();
+                    // Awaited, so the landing page opens once the server replies without blocking
+                    // the UI thread; a failure here goes to the catches below, which still go to
+                    // the landing page.
+                    await client.PostAsync(OAuthAuthentication.appConstants.RevokeTokenUrl, content);
 
                     Application.Current.MainPage = new DorreDorLandingPage();
                 }

@@ -43,12 +43,13 @@ namespace IxdaNia.ViewModels
             }
             set
             {
-                // The new value is never stored; the setter only reapplies the platform padding
-                // and raises the change.
+                // The new value is stored, then the platform padding is reapplied over it and the
+                // change raised.
                 if (padding == value)
                 {
                     return;
                 }
+                padding = value;
                 SetPagePadding();
                 OnPropertyChanged("PagePadding");
             }
@@ -65,7 +66,7 @@ namespace IxdaNia.ViewModels
         public void SetPagePadding()
         {
             //Handle Safe Area padding on iOS
-            if(Device.RuntimePlatform == Device.iOS && AppInfo.Version.Major <= 10)
+            if(Device.RuntimePlatform == Device.iOS && DeviceInfo.Version.Major <= 10)
             {
                 padding = new Thickness(0, 20, 0, 0);
             }

@@ -166,24 +166,28 @@ namespace IxdaNia.Views
                 if (e.IsAuthenticated)
                 {
                     TrackEvent("User Authenticated, OnAuthComplete Triggered.");
-                    var httpClient = new HttpClient();
+                    using var httpClient = new HttpClient();
                     //Save API Token
-                    SetTokenValueInDatabase(e.Account.Properties["access_token"], Convert.ToInt16(e.Account.Properties["expires_in"]));
+                    SetTokenValueInDatabase(e.Account.Properties["access_token"], Convert.ToInt32(e.Account.Properties["expires_in"]));
                     var formValues = new List<KeyValuePair<string, string>>()
                     {
                         new KeyValuePair<string, string>("access_token", e.Account.Properties["access_token"])
                     };
-                    var request = new HttpRequestMessage(HttpMethod.Post, OAuthAuthentication.appConstants.UserInfoUrl)
+                    using var request = new HttpRequestMessage(HttpMethod.Post, OAuthAuthentication.appConstants.UserInfoUrl)
                     {
                         Content = new FormUrlEncodedContent(formValues)
                     };
-                    var response = await httpClient.SendAsync(request);
+                    using var response = await httpClient.SendAsync(request);
                     var userJson = string.Empty;
-                    // On a failed status userJson stays empty, and deserializing an empty string
-                    // gives a null profile, which is stored as is.
+                    // A failed status throws, so the catches below report it and show the landing
+                    // page again instead of storing an empty profile.
                     if (response.IsSuccessStatusCode)
                     {
                         userJson = await response.Content.ReadAsStringAsync();
+                    }
+                    else
+                    {
+                        response.EnsureSuccessStatusCode();
                     }
                     UserProfile userProfile;
                     userProfile = JsonConvert.DeserializeObject<UserProfile>(userJson);

@@ -4,8 +4,7 @@ using IxdaNia.Views;
 using IxdaNia.Views.Settings;
 using System;
 using System.Collections.ObjectModel;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls.Xaml;
 
 namespace IxdaNia.Views
 {

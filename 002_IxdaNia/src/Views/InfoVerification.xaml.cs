@@ -3,8 +3,7 @@ using IxdaNia.Utils;
 using IxdaNia.ViewModels;
 using System;
 using System.Collections.ObjectModel;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
+using Microsoft.Maui.Controls.Xaml;
 
 namespace IxdaNia.Views
 {

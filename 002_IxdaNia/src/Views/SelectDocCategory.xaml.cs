@@ -15,6 +15,7 @@ namespace IxdaNia.Views
         public SelectDocCategory(UserInfo userInfo)
         {
             InitializeComponent();
+            UserInfo = userInfo;
             // Every XAML binding, including the continue command and error label, resolves against
             // this view model.
             BindingContext = new SelectDocCategoryViewModel(userInfo);

@@ -33,7 +33,6 @@ namespace IxdaNia.Views
             InitializeComponent();
             images = _images;
             userInfo = _userInfo;
-            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
         }
 
         /// <summary>
@@ -54,7 +53,18 @@ namespace IxdaNia.Views
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             await Upload();
+        }
+
+        /// <summary>
+        /// The connectivity event is static, so the handler is removed when the page is replaced;
+        /// otherwise it would keep the page alive and alert from it.
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
         }
 
         async void TrackEvent(string eventName)
@@ -76,7 +86,7 @@ namespace IxdaNia.Views
             TrackEvent("Upload triggered.");
             try
             {
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 OAuthTokenInfo oAuthTokenItem = App.Database.GetToken();
                 string token = oAuthTokenItem.Token;
                 client.DefaultRequestHeaders.Add("access_token", token);
@@ -107,7 +117,7 @@ namespace IxdaNia.Views
                     return;
                 }
                 await UploadProgressBar.ProgressTo(0.3, 200, Easing.Linear);
-                MultipartFormDataContent multipartcontent = new MultipartFormDataContent();
+                using MultipartFormDataContent multipartcontent = new MultipartFormDataContent();
                 //--------------------Start Set Header information---------------------------
                 var userEnterInfo = new StringContent(JsonConvert.SerializeObject(userInfo));
                 var deviceInfo = new StringContent(OAuthAuthentication.deviceInfo);
@@ -118,11 +128,11 @@ namespace IxdaNia.Views
                 foreach (GalleryImage image in images)
                 {
                     ImageInfo imageInfo = new ImageInfo();
-                    // The name is the EST time down to six fractional digits, so images in the
-                    // same loop pass get different names only if the clock ticks between them. The
-                    // same name is written back to the image so the file part below matches its
-                    // ImageInfo entry.
-                    string orgImgName = DateTimeNowMicroSecondsInEST() + ".jpg";
+                    // The name is the EST time down to six fractional digits and the order index,
+                    // so images in the same loop pass get different names even when the clock has
+                    // not ticked between them. The same name is written back to the image so the
+                    // file part below matches its ImageInfo entry.
+                    string orgImgName = DateTimeNowMicroSecondsInEST() + "_" + orderIdx + ".jpg";
                     imageInfo.orderIndex = orderIdx;
                     imageInfo.imageName = orgImgName;
                     imageInfo.imageSizeInBytes = image.OrgImage.Length;
@@ -166,7 +176,7 @@ namespace IxdaNia.Views
                 string mob_or_fb_or_tc_ip = DependencyService.Get<IIPAddressManager>().GetIPAddress();
 
                 client.DefaultRequestHeaders.Add("X-Forwarded-For", mob_or_fb_or_tc_ip);
-                var response = await client.PostAsync(OAuthAuthentication.appConstants.UploadUrl, multipartcontent);
+                using var response = await client.PostAsync(OAuthAuthentication.appConstants.UploadUrl, multipartcontent);
                 await UploadProgressBar.ProgressTo(0.6, 200, Easing.Linear);
 
                 // Check if the response is success or not
