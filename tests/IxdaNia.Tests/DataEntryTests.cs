@@ -80,6 +80,14 @@ public class DataEntryTests
     }
 
     [Fact]
+    public void EditContinueBeforeTheDistrictsHaveLoadedWaitsForThem()
+    {
+        var phone = WithSubmission();
+        phone.Await(async () => { await phone.Service<EditViewModel>().ContinueCommand.ExecuteAsync(null); return 0; });
+        Assert.Equal("ReviewPage", phone.Refresh().Page);
+    }
+
+    [Fact]
     public void NameRuleNeedsLettersSpacesHyphensOrApostrophes()
     {
         var rule = new IsValidNameRule<string>();

@@ -1,6 +1,7 @@
 using IxdaNia.Data;
 using IxdaNia.Models;
 using IxdaNia.Services;
+using IxdaNia.ViewModels;
 
 namespace IxdaNia.Tests;
 
@@ -57,6 +58,24 @@ public class DistrictTests
 
         phone.Tap("Back");
         phone.Find("search", "Chenango");
+    }
+
+    [Fact]
+    public void TypingBeforeTheDistrictsHaveLoadedIsTaken()
+    {
+        var phone = new TestPhone().Start().SignIn();
+        phone.Phone.Run(() => Task.FromResult(phone.Service<SelectDistrictViewModel>().SearchText = "Ch"));
+        Assert.DoesNotContain("exception:", phone.Shown);
+    }
+
+    [Fact]
+    public void ADistrictNoLongerListedShowsTheListAndAsksForOne()
+    {
+        var phone = new TestPhone().Start().SignIn();
+        phone.Service<IUploadService>().GetSubmissionInfo().DistrictCode = "99";
+        phone.Answer("OK").Tap("Capture documents");
+        Assert.Contains("alert:  | Choose a district. | OK", phone.Shown);
+        phone.Find("row", "Broome");
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using IxdaNia.Services;
 using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
 
 namespace IxdaNia.Tests;
 
@@ -22,6 +23,17 @@ public class LoginTests
         Assert.Contains("alert:  | Something went wrong. Please try again. | OK", phone.Shown);
         Assert.Equal("LoginPage", phone.Page);
         Assert.Contains(Analytics.Events, e => e.Name == "User NOT Authenticated!");
+    }
+
+    [Fact]
+    public void ATokenThatCannotBeSavedIsTrackedAndShowsTheGenericError()
+    {
+        var folder = Directory.CreateTempSubdirectory("ixdania-phone").FullName;
+        Directory.CreateDirectory(Path.Combine(folder, "securestorage.json"));
+        var phone = new TestPhone(folder).Start().Go("login").Answer("OK").Tap("Sign in");
+        Assert.Contains("alert:  | Something went wrong. Please try again. | OK", phone.Shown);
+        Assert.Equal("LoginPage", phone.Page);
+        Assert.Contains(Crashes.Errors, e => e.Exception.StackTrace.Contains("SaveAccessToken"));
     }
 
     [Fact]

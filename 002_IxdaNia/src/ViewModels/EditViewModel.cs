@@ -22,6 +22,7 @@ namespace IxdaNia.ViewModels
         readonly IUploadService uploadService;
         readonly IDataService dataService;
         private readonly IAlertDialogService _alertDialogService;
+        readonly Task initTask;
 
         [ObservableProperty]
         private ObservableCollection<CodeItem> districtList;
@@ -66,23 +67,23 @@ namespace IxdaNia.ViewModels
             Ssn.Value = submissionInfo.Ssn ?? "";
             Dob.Value = submissionInfo.Dob ?? "";
             // Not awaited, so the constructor returns before districts load and SelectedDistrict
-            // stays null until that finishes.
-            InitAsync();
+            // stays null until that finishes; Continue waits for it.
+            initTask = InitAsync();
         }
 
         /// <summary>
-        /// async void means an exception here, such as Single finding no district or several
-        /// matching ones, is not seen by the constructor.
+        /// An exception here, such as Single finding no district or several matching ones, is not
+        /// seen by the constructor; Continue meets it when it awaits this task.
         /// </summary>
-        private async void InitAsync()
+        private async Task InitAsync()
         {
             List<CodeItem> districts = await dataService.GetDistricts();
             DistrictList = new ObservableCollection<CodeItem>(districts);
             // District matching uses the same contains-exactly-once rule as the category and
             // program lookups.
             SelectedDistrict = DistrictList.Single(c => c.Description.Contains(submissionInfo.District));
-            // Rules are added only after districts load, so validation run before then checks
-            // fields that have no rules yet.
+            // Rules are added only after districts load; Continue waits for this, so it never
+            // checks fields that have no rules yet.
             AddValidations();
             // Runs once so stored values that break a rule show their errors when the screen
             // opens; the result is not used.
@@ -124,6 +125,7 @@ namespace IxdaNia.ViewModels
         [RelayCommand]
         async Task Continue()
         {
+            await initTask;
             // An empty-field check runs first and shows an alert; a failed rule check only marks
             // the fields and shows no alert.
             if (IsNotNullOrEmpty())

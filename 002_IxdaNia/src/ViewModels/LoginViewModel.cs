@@ -58,10 +58,12 @@ namespace IxdaNia.ViewModels
                         await alertDialogService.DisplayAlertAsync("", AppResources.GenericErrorMessage, "OK");
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Any exception from sign-in or saving returns to login with no alert and no
-                    // tracking event.
+                    // Any exception from sign-in or saving is tracked and shown, then returns to
+                    // login.
+                    appCenterService.TrackError(ex);
+                    await alertDialogService.DisplayAlertAsync("", AppResources.GenericErrorMessage, "OK");
                     await navigationService.NavigateAsync("login");
                 }
             }

@@ -25,7 +25,7 @@ namespace IxdaNia.ViewModels
         readonly SubmissionInfo submissionInfo;
 
         [ObservableProperty]
-        ObservableCollection<CodeItem> districtList;
+        ObservableCollection<CodeItem> districtList = [];
 
         [ObservableProperty]
         CodeItem selectedDistrict;
@@ -52,7 +52,7 @@ namespace IxdaNia.ViewModels
                 submissionInfo.LName = userProfile.LastName;
             }
             // This is not awaited. The constructor returns before the districts load, so
-            // DistrictList stays unset until GetDistricts completes.
+            // DistrictList stays empty until GetDistricts completes.
             this.InitAsync();
         }
 
@@ -64,8 +64,8 @@ namespace IxdaNia.ViewModels
                 this.DistrictList = new ObservableCollection<CodeItem>(districts);
                 if (submissionInfo.DistrictCode != null)
                 {
-                    // Single throws if the saved code matches no district or more than one. The
-                    // empty catch swallows that, leaving IsDistrictListVisible unchanged.
+                    // Single throws if the saved code matches no district or more than one; the
+                    // catch then shows the list and asks for a district.
                     SelectedDistrict = this.DistrictList.Single(c => c.Code.Equals(submissionInfo.DistrictCode));
                     IsDistrictListVisible = false;
                 }
@@ -74,7 +74,11 @@ namespace IxdaNia.ViewModels
                     IsDistrictListVisible = true;
                 }
             }
-            catch { }
+            catch
+            {
+                IsDistrictListVisible = true;
+                await this.alertDialogService.DisplayAlertAsync("", IxdaNia.Resources.Resx.AppResources.SelectDistrictError, "OK");
+            }
         }
 
         [RelayCommand]
