@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 
 using IxdaNia.Constants;
@@ -70,74 +69,59 @@ namespace IxdaNia.Services
         /// </summary>
         public List<CodeItem> GetDocumentCategory()
         {
-            int num = 10;
-            List<CodeItem> list = new List<CodeItem>(num);
-            // SetCount makes the list hold num slots up front so the span can fill them in place;
-            // num must equal the number of entries written below, or the list ends with null items
-            // or the span index overflows.
-            CollectionsMarshal.SetCount(list, num);
-            Span<CodeItem> span = CollectionsMarshal.AsSpan(list);
-            int num2 = 0;
-            span[num2] = new CodeItem
+            return new List<CodeItem>
             {
-                Code = "01",
-                Description = AppResources.DocCategory01
+                new CodeItem
+                {
+                    Code = "01",
+                    Description = AppResources.DocCategory01
+                },
+                new CodeItem
+                {
+                    Code = "02",
+                    Description = AppResources.DocCategory02
+                },
+                new CodeItem
+                {
+                    Code = "03",
+                    Description = AppResources.DocCategory03
+                },
+                new CodeItem
+                {
+                    Code = "04",
+                    Description = AppResources.DocCategory04
+                },
+                new CodeItem
+                {
+                    Code = "05",
+                    Description = AppResources.DocCategory05
+                },
+                new CodeItem
+                {
+                    Code = "06",
+                    Description = AppResources.DocCategory06
+                },
+                new CodeItem
+                {
+                    Code = "07",
+                    Description = AppResources.DocCategory07
+                },
+                new CodeItem
+                {
+                    Code = "08",
+                    Description = AppResources.DocCategory08
+                },
+                new CodeItem
+                {
+                    Code = "09",
+                    Description = AppResources.DocCategory09
+                },
+                new CodeItem
+                {
+                    Code = "10",
+                    Description = AppResources.DocCategory10
+                }
             };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "02",
-                Description = AppResources.DocCategory02
-            };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "03",
-                Description = AppResources.DocCategory03
-            };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "04",
-                Description = AppResources.DocCategory04
-            };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "05",
-                Description = AppResources.DocCategory05
-            };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "06",
-                Description = AppResources.DocCategory06
-            };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "07",
-                Description = AppResources.DocCategory07
-            };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "08",
-                Description = AppResources.DocCategory08
-            };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "09",
-                Description = AppResources.DocCategory09
-            };
-            num2++;
-            span[num2] = new CodeItem
-            {
-                Code = "10",
-                Description = AppResources.DocCategory10
-            };
-            return list;
         }
 
         /// <summary>
@@ -153,156 +137,130 @@ namespace IxdaNia.Services
         #endregion
 
         /// <summary>
-        /// Returns the fixed program types in a fixed order; num must match the entries written.
+        /// Returns the fixed program types in a fixed order.
         /// </summary>
         public List<CodeItem> GetProgramType()
         {
-			int num = 5;
-			List<CodeItem> list = new List<CodeItem>(num);
-			CollectionsMarshal.SetCount(list, num);
-			Span<CodeItem> span = CollectionsMarshal.AsSpan(list);
-			int num2 = 0;
-			span[num2] = new CodeItem
-			{
-				Code = "SN",
-				Description = AppResources.ProgType1
-			};
-			num2++;
-			span[num2] = new CodeItem
-			{
-				Code = "HE",
-				Description = AppResources.ProgType2
-			};
-			num2++;
-			span[num2] = new CodeItem
-			{
-				Code = "TA",
-				Description = AppResources.ProgType3
-			};
-			num2++;
-			span[num2] = new CodeItem
-			{
-				Code = "MA",
-				Description = AppResources.ProgType4
-			};
-			num2++;
-			span[num2] = new CodeItem
-			{
-				Code = "UN",
-				Description = AppResources.ProgType5
-			};
-			return list;
-		}
+            return new List<CodeItem>
+            {
+                new CodeItem
+                {
+                    Code = "SN",
+                    Description = AppResources.ProgType1
+                },
+                new CodeItem
+                {
+                    Code = "HE",
+                    Description = AppResources.ProgType2
+                },
+                new CodeItem
+                {
+                    Code = "TA",
+                    Description = AppResources.ProgType3
+                },
+                new CodeItem
+                {
+                    Code = "MA",
+                    Description = AppResources.ProgType4
+                },
+                new CodeItem
+                {
+                    Code = "UN",
+                    Description = AppResources.ProgType5
+                }
+            };
+        }
 
         #region FAQs
         /// <summary>
-        /// Returns the FAQ entries in display order; num must stay equal to the number of entries
-        /// written.
+        /// Returns the FAQ entries in display order.
         /// </summary>
         public List<FAQ> GetFAQs()
-		{
-			int num = 16;
-			List<FAQ> list = new List<FAQ>(num);
-			CollectionsMarshal.SetCount(list, num);
-			Span<FAQ> span = CollectionsMarshal.AsSpan(list);
-			int num2 = 0;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion01,
-				Answer = AppResources.FAQAnswer01
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion02,
-				Answer = AppResources.FAQAnswer02
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion03,
-				Answer = AppResources.FAQAnswer03
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion04,
-				Answer = AppResources.FAQAnswer04
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion05,
-				Answer = AppResources.FAQAnswer05
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion06,
-				Answer = AppResources.FAQAnswer06
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion07,
-				Answer = AppResources.FAQAnswer07
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion08,
-				Answer = AppResources.FAQAnswer08
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion09,
-				Answer = AppResources.FAQAnswer09
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion10,
-				Answer = AppResources.FAQAnswer10
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion11,
-				Answer = AppResources.FAQAnswer11
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion12,
-				Answer = AppResources.FAQAnswer12
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion13,
-				Answer = AppResources.FAQAnswer13
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion14,
-				Answer = AppResources.FAQAnswer14
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion15,
-				Answer = AppResources.FAQAnswer15
-			};
-			num2++;
-			span[num2] = new FAQ
-			{
-				Question = AppResources.FAQQuestion16,
-				Answer = AppResources.FAQAnswer16
-			};
-			return list;
-		}
+        {
+            return new List<FAQ>
+            {
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion01,
+                    Answer = AppResources.FAQAnswer01
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion02,
+                    Answer = AppResources.FAQAnswer02
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion03,
+                    Answer = AppResources.FAQAnswer03
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion04,
+                    Answer = AppResources.FAQAnswer04
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion05,
+                    Answer = AppResources.FAQAnswer05
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion06,
+                    Answer = AppResources.FAQAnswer06
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion07,
+                    Answer = AppResources.FAQAnswer07
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion08,
+                    Answer = AppResources.FAQAnswer08
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion09,
+                    Answer = AppResources.FAQAnswer09
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion10,
+                    Answer = AppResources.FAQAnswer10
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion11,
+                    Answer = AppResources.FAQAnswer11
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion12,
+                    Answer = AppResources.FAQAnswer12
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion13,
+                    Answer = AppResources.FAQAnswer13
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion14,
+                    Answer = AppResources.FAQAnswer14
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion15,
+                    Answer = AppResources.FAQAnswer15
+                },
+                new FAQ
+                {
+                    Question = AppResources.FAQQuestion16,
+                    Answer = AppResources.FAQAnswer16
+                }
+            };
+        }
         #endregion
 
         /// <summary>
