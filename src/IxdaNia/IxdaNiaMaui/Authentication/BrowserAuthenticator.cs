@@ -12,17 +12,16 @@ namespace IxdaNiaMaui.Authentication;
 /// </summary>
 public class BrowserAuthenticator : IdentityModel.OidcClient.Browser.IBrowser
 {
-    public async Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default(CancellationToken))
+    public async Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default)
     {
       try
       {
         WebAuthenticatorResult authResult = await WebAuthenticator.Default.AuthenticateAsync(new Uri(options.StartUrl), new Uri(options.EndUrl));
         // Rebuilds the callback URL from the returned key/value pairs so OidcClient can parse the
         // response as a query string.
-        string str = new RequestUrl(options.EndUrl).Create(new Parameters((IEnumerable<KeyValuePair<string, string>>) authResult.Properties));
         return new BrowserResult()
         {
-          Response = str,
+          Response = new RequestUrl(options.EndUrl).Create(new Parameters(authResult.Properties)),
           ResultType = BrowserResultType.Success
         };
       }
