@@ -4,11 +4,11 @@ namespace IxdaNia.Views;
 
 public partial class EditPage : ContentPage
     {
-        public EditPage(EditViewModel caseAttributeViewModel)
+        public EditPage(EditViewModel editViewModel)
         {
             // BindingContext is set before InitializeComponent, so XAML bindings resolve against
             // this view model.
-            BindingContext = caseAttributeViewModel;   //設定BindingContext to caseAttributeViewModel
+            BindingContext = editViewModel;
             InitializeComponent();
         }
 

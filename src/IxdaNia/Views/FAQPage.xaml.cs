@@ -7,11 +7,11 @@ public partial class FAQPage : ContentPage
     /// Page gets its view model from the constructor, supplying Faqs, FlowDirectionManager and
     /// GoToSettingsCommand.
     /// </summary>
-    public FAQPage(FAQViewModel fAQViewModel)
+    public FAQPage(FAQViewModel faqViewModel)
     {
         // Set before InitializeComponent so XAML bindings resolve against the view model
         // immediately.
-        BindingContext = fAQViewModel;
+        BindingContext = faqViewModel;
         InitializeComponent();
     }
 }

@@ -6,11 +6,11 @@ public partial class HistoryPage : ContentPage
     /// The view model comes through the constructor, so the page must be created by dependency
     /// injection.
     /// </summary>
-    public HistoryPage(HistoryViewModel submissionHistoryViewModel)
+    public HistoryPage(HistoryViewModel historyViewModel)
     {
         // Set before InitializeComponent so the compiled bindings find the view model when the
         // XAML loads.
-        BindingContext = submissionHistoryViewModel;
+        BindingContext = historyViewModel;
         InitializeComponent();
     }
 }

@@ -4,11 +4,11 @@ namespace IxdaNia.Views;
 
 public partial class LanguagePage : ContentPage
 {
-    public LanguagePage(LanguageViewModel languageSettingsViewModel)
+    public LanguagePage(LanguageViewModel languageViewModel)
     {
         // Set before InitializeComponent so XAML bindings resolve against the view model
         // immediately.
-        BindingContext = languageSettingsViewModel;
+        BindingContext = languageViewModel;
         InitializeComponent();
     }
 }

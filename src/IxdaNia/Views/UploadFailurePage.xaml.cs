@@ -7,11 +7,11 @@ namespace IxdaNia.Views;
 
 public partial class UploadFailurePage : ContentPage
 {
-	public UploadFailurePage(UploadFailureViewModel failedUploadViewModel)
+	public UploadFailurePage(UploadFailureViewModel uploadFailureViewModel)
 	{
         // Set before InitializeComponent so compiled bindings resolve against the view model
         // immediately.
-        BindingContext = failedUploadViewModel;
+        BindingContext = uploadFailureViewModel;
         
 		InitializeComponent();
 	}
