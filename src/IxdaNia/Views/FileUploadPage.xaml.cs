@@ -107,7 +107,7 @@ public partial class FileUploadPage : ContentPage
             previewButton.SetBinding(Button.CommandProperty, new Binding("PreviewUserFileCommand",
                 source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(FileUploadViewModel))));
             previewButton.SetBinding(Button.TextProperty,
-                ((IMarkupExtension<BindingBase>)new TranslateExtension { Name = "PreviewButton" }).ProvideValue(null));
+                new TranslateExtension { Name = "PreviewButton" }.ProvideValue(null));
             // Passes the cell's own UserFile as the command argument, so the command knows which
             // file to act on.
             previewButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
@@ -130,7 +130,7 @@ public partial class FileUploadPage : ContentPage
             removeButton.SetBinding(Button.CommandProperty, new Binding("RemoveUserFileCommand",
                 source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(FileUploadViewModel))));
             removeButton.SetBinding(Button.TextProperty,
-                ((IMarkupExtension<BindingBase>)new TranslateExtension { Name = "RemoveButton" }).ProvideValue(null));
+                new TranslateExtension { Name = "RemoveButton" }.ProvideValue(null));
             removeButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
             var removeIcon = new FontImageSource
             {

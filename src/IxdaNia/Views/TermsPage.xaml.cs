@@ -94,5 +94,5 @@ public partial class TermsPage : ContentPage
         => Enumerable.Range(first, last - first + 1).SelectMany(number => new[] { $"{prefix}Title{number}", $"{prefix}Text{number}" });
 
     private static BindingBase Translate(string name)
-        => ((IMarkupExtension<BindingBase>)new TranslateExtension { Name = name }).ProvideValue(null);
+        => new TranslateExtension { Name = name }.ProvideValue(null);
 }
