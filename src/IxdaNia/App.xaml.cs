@@ -4,7 +4,6 @@ using IxdaNia.Resources.Resx;
 using IxdaNia.Services;
 
 using static Microsoft.Maui.ApplicationModel.Permissions;
-using PermissionError = Microsoft.Maui.ApplicationModel.PermissionException; 
 
 namespace IxdaNia;
 
