@@ -49,8 +49,8 @@ public partial class FileUploadViewModel : BaseViewModel
         docCategory = uploadService.GetSubmissionInfo().DocCategory;
         UserFiles = new ObservableCollection<UserFile>(fileService.GetUserFiles());
         Options = UserFileAddOptions.GetOptions();
-        IsExpanded = UserFiles.Count > 0 ? false : true;
-        IsMaxFileCountReached = UserFiles.Count == 20 ? true : false;
+        IsExpanded = UserFiles.Count == 0;
+        IsMaxFileCountReached = UserFiles.Count == 20;
         // Setting IsExpanded does not update the icon by itself, so the icon is synced once here.
         SetExpanded();
     }
