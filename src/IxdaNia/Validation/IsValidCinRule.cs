@@ -7,9 +7,9 @@ public partial class IsValidCinRule<T> : IValidationRule<T>
     public bool Check(T value)
     {   
         // Blank or non-string input passes, so the CIN is optional here.
-        if (value is string et && !string.IsNullOrWhiteSpace(et))
+        if (value is string cin && !string.IsNullOrWhiteSpace(cin))
         {
-            return CinRegex().IsMatch(et);
+            return CinRegex().IsMatch(cin);
         }
 
         return true;
